@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain integer pair; a value type, so assignments copy it.
+/// </summary>
+public struct IntVector2
+{
+    public int x;
+    public int y;
+    public IntVector2(int x, int y)
+    {
+        this.x = x;
+        this.y = y;
+    }
+}
