@@ -312,7 +312,7 @@ public class Core : Singleton<Core>
                 if (skipIntro.skiped == false)
                 {
                     skipIntro.skiped = true;
-                    screenAnimator.Play("ArcadeIn", 0, 0.99f);
+                    screenAnimator.Play("Intro", 0, 0.99f);
                 }
             }
             else
