@@ -418,9 +418,19 @@ namespace UnityEngine
                 return;
             atEndOfFrame = false;
             resumeAt = double.MinValue;
-            if (!routine.MoveNext())
+            // Like Unity, an exception ends only this coroutine and is logged.
+            try
+            {
+                if (!routine.MoveNext())
+                {
+                    done = true;
+                    return;
+                }
+            }
+            catch (Exception e)
             {
                 done = true;
+                Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
                 return;
             }
             if (routine.Current is WaitForSeconds wait)
