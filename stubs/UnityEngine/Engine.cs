@@ -300,7 +300,6 @@ namespace UnityEngine
         public Transform parent
         {
             get { return parentTransform; }
-            set { SetParent(value, true); }
         }
 
         public int childCount { get { return children.Count; } }
@@ -335,11 +334,6 @@ namespace UnityEngine
         {
             get { return rotation * Vector3.right; }
             set { rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        }
-
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
         }
 
         public void SetParent(Transform newParent, bool worldPositionStays)
@@ -462,8 +456,6 @@ namespace UnityEngine
         AnimationClip current;
         float clipTime;
         bool fresh;
-
-        public string currentState { get { return current == null ? null : current.name; } }
 
         public void AddClip(string name, float length, params AnimationEvent[] events)
         {
