@@ -508,6 +508,7 @@ namespace UnityEngine
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static double scaledClock;
+        static readonly MethodInfo memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
         public const float FrameTime = 1f / 60f;
@@ -676,6 +677,7 @@ namespace UnityEngine
             }
         }
 
+        // Like Unity's serializer, a copy gets its own lists, arrays and serializable objects.
         internal static void CopyFields(Component from, Component to)
         {
             foreach (FieldInfo field in Fields(from.GetType()))
@@ -687,6 +689,8 @@ namespace UnityEngine
                     value = array.Clone();
                 else if (value is IList list && value.GetType().IsGenericType)
                     value = Activator.CreateInstance(value.GetType(), list);
+                else if (value != null && !(value is Object) && value.GetType().Assembly == typeof(Engine).Assembly && value.GetType().IsSerializable)
+                    value = memberwiseClone.Invoke(value, null);
                 field.SetValue(to, value);
             }
         }

@@ -91,18 +91,12 @@ namespace UnityEngine
 
         public void SetPixels32(Color32[] colors)
         {
-            if (colors == null || colors.Length < pixels.Length)
-                throw new ArgumentException("Texture2D.SetPixels32: size of data to be filled was larger than the size of data");
             for (int i = 0; i < pixels.Length; i++)
                 pixels[i] = colors[i];
         }
 
         public void SetPixels(int x, int y, int blockWidth, int blockHeight, Color[] colors)
         {
-            if (x < 0 || y < 0 || blockWidth < 0 || blockHeight < 0 || x + blockWidth > width || y + blockHeight > height)
-                throw new ArgumentException("Texture2D.SetPixels: the block does not fit in the texture");
-            if (colors == null || colors.Length < blockWidth * blockHeight)
-                throw new ArgumentException("Texture2D.SetPixels: size of data to be filled was larger than the size of data");
             for (int j = 0; j < blockHeight; j++)
                 for (int i = 0; i < blockWidth; i++)
                     pixels[(x + i) + (y + j) * width] = colors[i + j * blockWidth];
@@ -113,35 +107,13 @@ namespace UnityEngine
             return (Color[])pixels.Clone();
         }
 
-        // Copies the source block of RenderTexture.active to (destX, destY); parts outside either
-        // texture are skipped, and with no active render texture the block reads as blank.
+        // Copies the source block of RenderTexture.active to (destX, destY).
         public void ReadPixels(Rect source, int destX, int destY)
         {
             RenderTexture from = RenderTexture.active;
-            int sx = (int)source.x;
-            int sy = (int)source.y;
-            int w = (int)source.width;
-            int h = (int)source.height;
-            for (int j = 0; j < h; j++)
-            {
-                for (int i = 0; i < w; i++)
-                {
-                    int dx = destX + i;
-                    int dy = destY + j;
-                    if (dx < 0 || dy < 0 || dx >= width || dy >= height)
-                        continue;
-                    Color color = new Color(0f, 0f, 0f, 0f);
-                    if (from != null)
-                    {
-                        int px = sx + i;
-                        int py = sy + j;
-                        int index = px + py * from.width;
-                        if (px >= 0 && py >= 0 && px < from.width && py < from.height && index < from.pixels.Length)
-                            color = from.pixels[index];
-                    }
-                    pixels[dx + dy * width] = color;
-                }
-            }
+            for (int j = 0; j < (int)source.height; j++)
+                for (int i = 0; i < (int)source.width; i++)
+                    pixels[(destX + i) + (destY + j) * width] = from.pixels[((int)source.x + i) + ((int)source.y + j) * from.width];
         }
 
         public void Apply()
@@ -184,10 +156,10 @@ namespace UnityEngine
     }
 
     // Size of a UI element; each Graphic has its own.
+    [Serializable]
     public class RectTransform
     {
         public Vector2 sizeDelta;
-        internal object owner;
     }
 
     public class SpriteRenderer : Component
@@ -326,26 +298,7 @@ namespace UnityEngine.UI
     public class Graphic : Behaviour
     {
         public Color color = Color.white;
-
-        RectTransform rect;
-
-        // A copied component still points at the original's RectTransform, so on first use it
-        // takes its own copy.
-        public RectTransform rectTransform
-        {
-            get
-            {
-                if (rect == null || !ReferenceEquals(rect.owner, this))
-                {
-                    RectTransform own = new RectTransform();
-                    own.owner = this;
-                    if (rect != null)
-                        own.sizeDelta = rect.sizeDelta;
-                    rect = own;
-                }
-                return rect;
-            }
-        }
+        public RectTransform rectTransform = new RectTransform();
     }
 
     public class Text : Graphic

@@ -124,11 +124,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static bool HasKey(string key)
-        {
-            return Values.ContainsKey(key);
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
