@@ -263,7 +263,7 @@ public static class Scene
         shark.sharkPissed.gameObject.SetActive(false);
         Switcher switcher = EnemyPrefab<Switcher>("Switcher", prefabs, 6f, 100, Curve(0f, 0.5f, 1f, 1f));
         Tank tank = EnemyPrefab<Tank>("Tank", prefabs, 10f, 200, Curve(0f, 0f, 0.4f, 0.5f, 1f, 1f));
-        tank.movement = Curve(0f, 0f, 1f, 1f);
+        tank.movement = Curve(0f, 0f, 1f, 0.5f);
         tank.shieldHP = 10;
         tank.shield = Add<SpriteRenderer>("TankShield", tank.transform);
         tank.shield.gameObject.SetActive(false);

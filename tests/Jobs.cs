@@ -137,6 +137,8 @@ public class Jobs
         Assert.Contains(manager.enemies.OfType<Worm>(), w => w.transform.localPosition.x % 36f != 0f);
         Tank tank = manager.enemies.OfType<Tank>().First();
         Assert.Equal(0.9f, tank.movingPos);
+        // It holds above where the ship's bullets start, so they can reach it.
+        Assert.InRange(tank.transform.localPosition.y, core.ship.transform.localPosition.y + 8f, 96f);
         Assert.True(tank.shield.gameObject.activeSelf);
         Assert.Equal(20f, tank.HP);
     }
