@@ -33,6 +33,13 @@ public class AnimatedColorSwap : MonoBehaviour
         BakePaletteMap();
     }
 
+    void OnDestroy()
+    {
+        // The event manager may outlive this component, so the listener goes with it; with no
+        // manager left there is nothing to remove.
+        EventManager.Instance?.StopListening("NewGame", Reset);
+    }
+
     // Update is called once per frame
     void Update()
     {

@@ -22,6 +22,6 @@ public class Archer : Enemy
         Vector3 oldPosition = transform.localPosition;
         // The curve value times 96 is rounded to a whole unit.
         oldPosition.y = Mathf.Round(ConvertPosition(movement.Evaluate(movingPos)) * 96f);
-        transform.position = oldPosition;
+        transform.localPosition = oldPosition;
     }
 }

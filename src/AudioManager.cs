@@ -151,6 +151,8 @@ public class AudioManager : Singleton<AudioManager>
 
         // Делаем плавный переход к снимку, глушащему музыку
         ChangeSnapshot(1, 1.0f);
+        // After duration seconds the music comes back.
+        StartCoroutine(CoroutineTimer.Start(duration, delegate () { ChangeSnapshot(0, 1.0f); }));
     }
 
     // Воспроизвести звук

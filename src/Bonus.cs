@@ -74,6 +74,6 @@ public class Bonus : PoolableObject
         Vector3 tmp = transform.localPosition;
         // movingPos 0 → y 96, 0.5 → 0, 1 → -96, rounded to whole units.
         tmp.y = Mathf.Round(ConvertPosition(movingPos) * 12 * 8);
-        transform.position = tmp;
+        transform.localPosition = tmp;
     }
 }

@@ -23,7 +23,7 @@ public class Bullet : MonoBehaviour
         {
             Vector3 pos = transform.localPosition;
             pos += velocity * speed * Global.gameSpeed;
-            transform.position = pos;
+            transform.localPosition = pos;
         }
     }
 }

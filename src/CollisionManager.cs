@@ -55,9 +55,6 @@ public class CollisionManager : MonoBehaviour
                         if (dead)
                         {
                             enemy.deleteMe = true;
-                            // Leaves the bullet loop; the enemy still goes through the beam and
-                            // contact checks below.
-                            break;
                         }
                         else
                         {
@@ -70,6 +67,10 @@ public class CollisionManager : MonoBehaviour
 
                         ObjectPool.Despawn(BulletsManager.Instance.bullets[j].gameObject);
                         BulletsManager.Instance.bullets.RemoveAt(j);
+                        // The killing bullet is spent too, then the bullet loop ends; the enemy
+                        // still goes through the beam and contact checks below.
+                        if (dead)
+                            break;
                     }
                 }
 
@@ -261,6 +262,9 @@ public class CollisionManager : MonoBehaviour
     /// </summary>
     private void DestroyShip()
     {
+        // Contact and enemy bullets may all reach the ship in one frame; the first ends the game.
+        if (Core.Instance.gameState == GameState.GameOver)
+            return;
         GameObject explosion = ObjectPool.Spawn(shipExplosionPrefab, explosionsPath);
         explosion.transform.localPosition = ship.transform.localPosition;
         UVDistort.Instance.Add(explosion.transform.localPosition, 64f, 4f, 2f);

@@ -92,7 +92,7 @@ public class Enemy : PoolableObject
 	{
 		Vector3 position = transform.localPosition;
 		position.y = Mathf.Round( ConvertPosition (movingPos) * 96f );
-		transform.position = position;
+		transform.localPosition = position;
 	}
 
 	public bool GotHit(float damage)

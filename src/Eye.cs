@@ -21,8 +21,9 @@ public class Eye : Enemy
 		{
 			Singleton<AudioManager>.Instance.PlaySound("Game_Eye_Fire");
 			Bullet bullet = Singleton<BulletsManager>.Instance.Spawn(base.transform.localPosition + new Vector3(0f, -8f, 0f), 1);
-			// Direction runs from the eye to the ship; normalized so the bullet speed does not
-			// depend on distance.
+			// The vector runs from the ship to the eye, and the enemy bullet's negative speed sends
+			// it from the eye to the ship, as the archer's (0, 1) goes down; normalized so the
+			// bullet speed does not depend on distance.
 			bullet.velocity = (-Singleton<Core>.Instance.ship.transform.position + this.eyeSR.transform.position).normalized;
 		}
 		this.eyeSR.transform.right = Singleton<Core>.Instance.ship.transform.position - this.eyeSR.transform.position;
@@ -36,6 +37,6 @@ public class Eye : Enemy
 	{
 		Vector3 localPosition = base.transform.localPosition;
 		localPosition.y = Mathf.Round(this.ConvertPosition(this.movement.Evaluate(this.movingPos)) * 96f);
-		base.transform.position = localPosition;
+		base.transform.localPosition = localPosition;
 	}
 }

@@ -28,6 +28,6 @@ public class Juggernaut : Enemy
 		Vector3 position = transform.localPosition;
 		// The charge curve reshapes progress, so speed varies along the lane.
 		position.y = Mathf.Round( ConvertPosition (charge.Evaluate(movingPos)) * 96f );
-		transform.position = position;
+		transform.localPosition = position;
 	}
 }

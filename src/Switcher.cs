@@ -40,7 +40,7 @@ public class Switcher : Enemy
 		// num is reset to zero each call, so SmoothDamp keeps no velocity between frames and eases
 		// toward the lane each frame. Lanes are 36 units apart: -1, 0, 1 give x of -36, 0, 36.
 		localPosition.x = Mathf.SmoothDamp(localPosition.x, (float)(this.gridPosition * 36), ref num, 0.05f);
-		base.transform.position = localPosition;
+		base.transform.localPosition = localPosition;
 	}
 
 	// Token: 0x0600096F RID: 2415 RVA: 0x00032E64 File Offset: 0x00031064

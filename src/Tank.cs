@@ -27,7 +27,7 @@ public class Tank : Enemy
 	{
 		Vector3 localPosition = base.transform.localPosition;
 		localPosition.y = Mathf.Round(this.ConvertPosition(this.movement.Evaluate(this.movingPos)) * 96f);
-		base.transform.position = localPosition;
+		base.transform.localPosition = localPosition;
 	}
 
 	// Token: 0x04000CE7 RID: 3303

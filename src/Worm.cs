@@ -20,7 +20,7 @@ public class Worm : Enemy
 		// slots stay out of step. Amplitude is 36, one lane width, and direction can flip the
 		// side.
 		localPosition.x = Mathf.Round(Mathf.Sin((this.movingPos + (float)this.offset * 3.1415927f / 8f) * 4f) * 36f * (float)this.direction);
-		base.transform.position = localPosition;
+		base.transform.localPosition = localPosition;
 	}
 
 	// Token: 0x06000977 RID: 2423 RVA: 0x0003301F File Offset: 0x0003121F

@@ -101,6 +101,8 @@ public class Jobs
         // Without collisions nothing is destroyed, so every spawn stays in the list.
         core.collisionManager.enabled = false;
         manager.difficulty = 0.8f;
+        // Enemies keep to their lanes in a field away from the origin.
+        core.ship.transform.parent.localPosition = new Vector3(8f, 4f, 0f);
         int doubles = 0;
         Switcher switcher = manager.enemies.OfType<Switcher>().Single();
         var switcherLanes = new HashSet<int>();
@@ -135,6 +137,7 @@ public class Jobs
             BulletsManager.Instance.bullets.Count(b => !b.player));
         Assert.True(switcherLanes.Count >= 2);
         Assert.Contains(manager.enemies.OfType<Worm>(), w => w.transform.localPosition.x % 36f != 0f);
+        Assert.All(manager.enemies.Where(e => !(e is Worm || e is Switcher)), e => Assert.Contains(e.transform.localPosition.x, new[] { -36f, 0f, 36f }));
         Tank tank = manager.enemies.OfType<Tank>().First();
         Assert.Equal(0.9f, tank.movingPos);
         // It holds above where the ship's bullets start, so they can reach it.
@@ -149,6 +152,8 @@ public class Jobs
         Core core = Game.Boot(6);
         Game.Press("Shield");
         Game.Press("Shield");
+        // Bullets and the bonus keep to their lanes in a field away from the origin.
+        core.ship.transform.parent.localPosition = new Vector3(8f, 4f, 0f);
         EnemiesManager manager = core.enemiesManager;
         // The first bonus comes after a second of play instead of 10 to 29.
         manager.bonusSpawnTime = 1;
@@ -366,8 +371,10 @@ public class Jobs
         audio.PlayTextSound("Game_Bonus");
         Assert.InRange(audio.soundAudioSource.pitch, 0.9f, 1.1f);
         Assert.NotEqual(1f, audio.soundAudioSource.pitch);
-        output = Game.Capture(() => audio.PlaySoundLowMusic("Voice_GodSpeed"));
+        output = Game.Capture(() => audio.PlaySoundLowMusic("Voice_GodSpeed", 0.5f));
         Assert.Equal("sound Voice_GodSpeed\nsnapshot LowMusic\n", output);
+        Assert.DoesNotContain("snapshot", Game.Capture(() => Game.Frames(25)));
+        Assert.Contains("snapshot Normal\n", Game.Capture(() => Game.Frames(10)));
         Assert.Equal(1f, audio.soundAudioSource.pitch);
 
         output = Game.Capture(() => audio.PlayMusicSmooth("Leaderboard"));

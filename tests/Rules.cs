@@ -131,6 +131,14 @@ public class Rules
         Assert.Equal(GameState.Gameplay, core.gameState);
 
         ship.Stop();
+        // Goats have 4 HP and bullets deal 2: the bullet that kills is spent too.
+        Enemy target = Spawn(manager, 0, 0.3f);
+        Game.Frames(1);
+        BulletsManager.Instance.Spawn(target.transform.localPosition, 0);
+        BulletsManager.Instance.Spawn(target.transform.localPosition, 0);
+        Game.Frames(1);
+        Assert.Empty(manager.enemies);
+        Assert.Empty(BulletsManager.Instance.bullets);
         Spawn(manager, 0, 0.8f);
         Game.Frames(2);
         Assert.Equal(GameState.GameOver, core.gameState);
