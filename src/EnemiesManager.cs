@@ -103,15 +103,15 @@ public class EnemiesManager : MonoBehaviour
 				for (int i = 0; i < enemiesPrefabs.Length; i++)
 					allChanceSummator += enemiesPrefabs[ i ].spawnCurve.Evaluate(difficulty);
 				float randomPoint = UnityEngine.Random.Range (0.0f, allChanceSummator);
-				float allChanceSummator1 = 0f;
+				float chanceSummatorBefore = 0f;
 				for (int i = 0; i < enemiesPrefabs.Length; i++)
 				{
-					if (randomPoint >= allChanceSummator1 && randomPoint < allChanceSummator1 + enemiesPrefabs[ i ].spawnCurve.Evaluate(difficulty))
+					if (randomPoint >= chanceSummatorBefore && randomPoint < chanceSummatorBefore + enemiesPrefabs[ i ].spawnCurve.Evaluate(difficulty))
 					{
 						mobToSpawn = enemiesPrefabs[ i ];
 						break;
 					}
-					allChanceSummator1 += enemiesPrefabs[ i ].spawnCurve.Evaluate(difficulty);
+					chanceSummatorBefore += enemiesPrefabs[ i ].spawnCurve.Evaluate(difficulty);
 				}
 
 				// Counts down on every spawn and may go negative. A double spawn waits until it
@@ -153,11 +153,11 @@ public class EnemiesManager : MonoBehaviour
 			yield return new WaitForSeconds (bonusSpawnTime + 0f);
 			if (Singleton<Core>.Instance.gameState == GameState.Gameplay && Singleton<Core>.Instance.distance <= Singleton<Core>.Instance.upgradeDistance - 25f)
 			{
-				int enemyId = UnityEngine.Random.Range (0, bonusesPrefabs.Length);
-				var NewEnemy = bonusesPrefabs[ enemyId ].gameObject;
-				var Bonus = ObjectPool.Spawn (NewEnemy, bonusesPath);
-				Bonus.GetComponent<Bonus> ().SetPosition (UnityEngine.Random.Range (-1, 2));
-				bonuses.Add (Bonus.GetComponent<Bonus> ());
+				int bonusId = UnityEngine.Random.Range (0, bonusesPrefabs.Length);
+				var bonusPrefab = bonusesPrefabs[ bonusId ].gameObject;
+				var newBonus = ObjectPool.Spawn (bonusPrefab, bonusesPath);
+				newBonus.GetComponent<Bonus> ().SetPosition (UnityEngine.Random.Range (-1, 2));
+				bonuses.Add (newBonus.GetComponent<Bonus> ());
 				bonusSpawnTime = UnityEngine.Random.Range (10, 30);
 			}
 		}

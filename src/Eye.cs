@@ -14,10 +14,10 @@ public class Eye : Enemy
 	{
 		// Remember the position before base.Update advances it, so the shot fires only on the
 		// frame movingPos crosses 0.2, not on every frame after.
-		float num = this.movingPos;
+		float oldPosition = this.movingPos;
 		base.Update();
 		this.eyeSR.color = Color.Lerp(Color.white, Color.gray, this.hitRecover);
-		if (this.movingPos >= 0.2f && num < 0.2f)
+		if (this.movingPos >= 0.2f && oldPosition < 0.2f)
 		{
 			Singleton<AudioManager>.Instance.PlaySound("Game_Eye_Fire");
 			Bullet bullet = Singleton<BulletsManager>.Instance.Spawn(base.transform.localPosition + new Vector3(0f, -8f, 0f), 1);

@@ -43,9 +43,9 @@ public class PowerBar : MonoBehaviour
 	{
 		// Keeps the fill ratio across the change, e.g. 0.5 of max 1 becomes 1 of max 2. Assumes
 		// the old maxAmount is not zero.
-		float num = this.amount / this.maxAmount;
+		float fillRatio = this.amount / this.maxAmount;
 		this.maxAmount = maxAmount;
-		this.amount = maxAmount * num;
+		this.amount = maxAmount * fillRatio;
 		Vector2 sizeDelta = this.contentImage.rectTransform.sizeDelta;
 		// Bar height grows with maxAmount in units of the sprite height; the content is 4 pixels
 		// shorter so it sits inside the frame.
@@ -81,7 +81,7 @@ public class PowerBar : MonoBehaviour
 			{
 				// Readiness is taken before refilling, so the reload sound and icon flash fire
 				// only on the frame the bar turns full.
-				bool flag = this.readeToUse;
+				bool wasReady = this.readeToUse;
 				// The divide by 60 assumes 60 frames per second: at cooldownSpeed 0.1 a full bar
 				// of 1 takes 10 seconds at gameSpeed 1.
 				this.amount += this.cooldownSpeed * Global.gameSpeed / 60f;
@@ -99,7 +99,7 @@ public class PowerBar : MonoBehaviour
 					this.blinking = 0f;
 					this.contentImage.color = this.color;
 				}
-				if (!flag && this.readeToUse)
+				if (!wasReady && this.readeToUse)
 				{
 					Singleton<AudioManager>.Instance.PlaySound("Game_Reloaded");
 					this.iconAnim = 0f;

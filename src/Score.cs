@@ -59,15 +59,15 @@ public class Score : MonoBehaviour
 		};
 		for (int i = 0; i < this.highscores.Length; i++)
 		{
-			string @string = EncryptedPlayerPrefs.GetString("Highscore_Name_" + i, "none");
+			string savedName = EncryptedPlayerPrefs.GetString("Highscore_Name_" + i, "none");
 			// Stops at the first empty slot; later slots keep their defaults, because saves always
 			// write all five.
-			if (@string == "none")
+			if (savedName == "none")
 			{
 				return;
 			}
-			int @int = EncryptedPlayerPrefs.GetInt("Highscore_Score_" + i, 0);
-			this.highscores[i] = new Highscore(@string, @int);
+			int savedScore = EncryptedPlayerPrefs.GetInt("Highscore_Score_" + i, 0);
+			this.highscores[i] = new Highscore(savedName, savedScore);
 		}
 	}
 

@@ -36,10 +36,10 @@ public class Switcher : Enemy
 	{
 		base.Moving();
 		Vector3 localPosition = base.transform.localPosition;
-		float num = 0f;
-		// num is reset to zero each call, so SmoothDamp keeps no velocity between frames and eases
+		float velocity = 0f;
+		// velocity is reset to zero each call, so SmoothDamp keeps no velocity between frames and eases
 		// toward the lane each frame. Lanes are 36 units apart: -1, 0, 1 give x of -36, 0, 36.
-		localPosition.x = Mathf.SmoothDamp(localPosition.x, (float)(this.gridPosition * 36), ref num, 0.05f);
+		localPosition.x = Mathf.SmoothDamp(localPosition.x, (float)(this.gridPosition * 36), ref velocity, 0.05f);
 		base.transform.localPosition = localPosition;
 	}
 
@@ -48,15 +48,15 @@ public class Switcher : Enemy
 	{
 		for (;;)
 		{
-			int num = 0;
+			int newGridPosition = 0;
 			// Re-rolls until the lane differs from the current one, so every hop moves; Range(-1,
 			// 2) gives -1, 0 or 1.
 			do
 			{
-				num = UnityEngine.Random.Range(-1, 2);
+				newGridPosition = UnityEngine.Random.Range(-1, 2);
 			}
-			while (num == this.gridPosition);
-			this.gridPosition = num;
+			while (newGridPosition == this.gridPosition);
+			this.gridPosition = newGridPosition;
 			yield return new WaitForSeconds(1f);
 		}
 	}
