@@ -150,7 +150,7 @@ public class EnemiesManager : MonoBehaviour
 		{
 			// Waits before the first bonus. The delay is re-rolled (10 to 29 s) only after a bonus
 			// actually spawns.
-			yield return new WaitForSeconds (bonusSpawnTime + 0f);
+			yield return new WaitForSeconds (bonusSpawnTime);
 			if (Singleton<Core>.Instance.gameState == GameState.Gameplay && Singleton<Core>.Instance.distance <= Singleton<Core>.Instance.upgradeDistance - 25f)
 			{
 				int bonusId = UnityEngine.Random.Range (0, bonusesPrefabs.Length);

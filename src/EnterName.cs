@@ -103,7 +103,7 @@ public class EnterName : MonoBehaviour
 		{
 			// Letters sit 24 units apart around the centre: position 0 gives x -24, 1 gives 0, 2
 			// gives 24. The wide cursor below marks the confirm button.
-			this.cursor.transform.localPosition = new Vector3((float)((this.cursorPosition - 1) * 24), 0f, 0f);
+			this.cursor.transform.localPosition = new Vector3((this.cursorPosition - 1) * 24, 0f, 0f);
 			this.cursor.size = new Vector2(16f, 16f);
 		}
 		else

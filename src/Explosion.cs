@@ -34,10 +34,10 @@ public class Explosion : PoolableObject
 			float progress = Mathf.Clamp(1f - this.timeLeft / this.lifeTime, 0f, 1f);
 			// Inner circles finish sooner: circle 0 takes an eighth of the lifetime, circle 1 a
 			// sixth, circle 2 a quarter. Index 4 and up would never grow.
-			progress = Mathf.Clamp(progress * (float)(8 - i * 2), 0f, 1f);
+			progress = Mathf.Clamp(progress * (8 - i * 2), 0f, 1f);
 			progress = this.explosionCurve.Evaluate(progress);
 			// Outer circles grow bigger, to i+1 times the curve value, and fade as they grow.
-			this.explosionCircles[i].transform.localScale = Vector3.one * progress * (float)(i + 1);
+			this.explosionCircles[i].transform.localScale = Vector3.one * progress * (i + 1);
 			Color color = this.explosionCircles[i].color;
 			color.a = 1f - progress;
 			this.explosionCircles[i].color = color;

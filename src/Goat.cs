@@ -10,7 +10,7 @@ public class Goat : Enemy
 		// check below keeps it in range.
 		base.spriteRenderer.sprite = this.frames[(int)this.currenFrame].sprite;
 		this.currenFrame += this.cycleSpeed * Global.gameSpeed;
-		if (this.currenFrame >= (float)this.frames.Length)
+		if (this.currenFrame >= this.frames.Length)
 		{
 			this.currenFrame = 0f;
 		}

@@ -68,7 +68,7 @@ public class PowerBar : MonoBehaviour
 	{
 		this.inUse = false;
 		this.amount = (refill ? this.maxAmount : 0f);
-		this.contentImage.fillAmount = (float)(refill ? 1 : 0);
+		this.contentImage.fillAmount = (refill ? 1 : 0);
 		this.blinking = 0f;
 	}
 

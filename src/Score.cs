@@ -15,12 +15,12 @@ public class Score : MonoBehaviour
 	{
 		// The display only updates while the rounded shown values differ from the real ones,
 		// leaving the labels alone at rest.
-		if (Mathf.RoundToInt(this.currentScore) != Mathf.RoundToInt((float)this.score) || Mathf.RoundToInt(this.currentMoney) != Mathf.RoundToInt((float)this.money))
+		if (Mathf.RoundToInt(this.currentScore) != Mathf.RoundToInt(this.score) || Mathf.RoundToInt(this.currentMoney) != Mathf.RoundToInt(this.money))
 		{
 			// Half of a frame-rate independent factor, so the counters ease toward the targets at
 			// a similar pace whatever the frame time.
-			this.currentScore = Mathf.Lerp(this.currentScore, (float)this.score, 0.5f * (1f - Mathf.Exp(-20f * Time.deltaTime)));
-			this.currentMoney = Mathf.Lerp(this.currentMoney, (float)this.money, 0.5f * (1f - Mathf.Exp(-20f * Time.deltaTime)));
+			this.currentScore = Mathf.Lerp(this.currentScore, this.score, 0.5f * (1f - Mathf.Exp(-20f * Time.deltaTime)));
+			this.currentMoney = Mathf.Lerp(this.currentMoney, this.money, 0.5f * (1f - Mathf.Exp(-20f * Time.deltaTime)));
 			this.scoreText.text = string.Format("{0:D6}", Mathf.RoundToInt(this.currentScore));
 			this.scoreGOText.text = string.Format("{0:D6}", Mathf.RoundToInt(this.currentScore));
 			this.moneyText.text = string.Format("{0:D6}", Mathf.RoundToInt(this.currentMoney));

@@ -19,7 +19,7 @@ public class Switcher : Enemy
 	{
 		base.spriteRenderer.sprite = this.frames[(int)this.currenFrame].sprite;
 		this.currenFrame += this.cycleSpeed * Global.gameSpeed;
-		if (this.currenFrame >= (float)this.frames.Length)
+		if (this.currenFrame >= this.frames.Length)
 		{
 			this.currenFrame = 0f;
 		}
@@ -39,7 +39,7 @@ public class Switcher : Enemy
 		float velocity = 0f;
 		// velocity is reset to zero each call, so SmoothDamp keeps no velocity between frames and eases
 		// toward the lane each frame. Lanes are 36 units apart: -1, 0, 1 give x of -36, 0, 36.
-		localPosition.x = Mathf.SmoothDamp(localPosition.x, (float)(this.gridPosition * 36), ref velocity, 0.05f);
+		localPosition.x = Mathf.SmoothDamp(localPosition.x, this.gridPosition * 36, ref velocity, 0.05f);
 		base.transform.localPosition = localPosition;
 	}
 

@@ -19,7 +19,7 @@ public class Worm : Enemy
 		// offset shifts the sine phase by spawnPosition times pi/8, so worms spawned in different
 		// slots stay out of step. Amplitude is 36, one lane width, and direction can flip the
 		// side.
-		localPosition.x = Mathf.Round(Mathf.Sin((this.movingPos + (float)this.offset * 3.1415927f / 8f) * 4f) * 36f * (float)this.direction);
+		localPosition.x = Mathf.Round(Mathf.Sin((this.movingPos + this.offset * Mathf.PI / 8f) * 4f) * 36f * this.direction);
 		base.transform.localPosition = localPosition;
 	}
 
@@ -28,7 +28,7 @@ public class Worm : Enemy
 	{
 		base.spriteRenderer.sprite = this.frames[(int)this.currenFrame].sprite;
 		this.currenFrame += this.cycleSpeed * Global.gameSpeed;
-		if (this.currenFrame >= (float)this.frames.Length)
+		if (this.currenFrame >= this.frames.Length)
 		{
 			this.currenFrame = 0f;
 		}
