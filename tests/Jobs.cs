@@ -6,11 +6,11 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 
-// One test for each job of ../shared/JOBS.md, played through the scene and the frame loop.
+// One test for each job of ../shared/JOBS.md, in its order, played through the scene and the frame loop.
 public class Jobs
 {
     [Fact]
-    public void Job01_BootLoadsSavedScoresAndVolumesThenShowsTheLogo()
+    public void BootLoadsSavedScoresAndVolumesThenShowsTheLogo()
     {
         Game.Build();
         PlayerPrefs.SetString("Highscore_Name_0", "ZED");
@@ -29,7 +29,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job02_PressesLeadThroughStoryAndIntroAndTheSecondIntroPressSkips()
+    public void PressesLeadThroughStoryAndIntroAndTheSecondIntroPressSkips()
     {
         Core core = Game.Boot();
         Game.Press("Beam");
@@ -51,7 +51,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job03_StickAndButtonsMoveTheShipAndRunShieldAndBeamFromFullBars()
+    public void StickAndButtonsMoveTheShipAndRunShieldAndBeamFromFullBars()
     {
         Core core = Game.Play();
         core.enemiesManager.Stop();
@@ -94,7 +94,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job04_EnemiesOfEveryKindComeDownTheLanesInSinglesAndDoublesAndAct()
+    public void EnemiesOfEveryKindComeDownTheLanesInSinglesAndDoublesAndAct()
     {
         Core core = Game.Play(4);
         EnemiesManager manager = core.enemiesManager;
@@ -147,7 +147,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job05_BulletsKillAGoatForItsPriceAndTheBonusDoublesTheShipsDamage()
+    public void BulletsKillAGoatForItsPriceAndTheBonusDoublesTheShipsDamage()
     {
         Core core = Game.Boot(6);
         Game.Press("Shield");
@@ -193,7 +193,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job06_AtDistance200TheFieldClearsAndTheShopSellsABiggerShieldThenTheNextStageStarts()
+    public void AtDistance200TheFieldClearsAndTheShopSellsABiggerShieldThenTheNextStageStarts()
     {
         Core core = Game.Play(6);
         EnemiesManager manager = core.enemiesManager;
@@ -231,7 +231,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job07_ADestroyedShipLeadsToNameEntryAndASavedHighscoreThenAFreshRound()
+    public void ADestroyedShipLeadsToNameEntryAndASavedHighscoreThenAFreshRound()
     {
         Core core = Game.Play();
         core.enemiesManager.Stop();
@@ -281,7 +281,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job08_PauseStopsTimePressesAndLoopingSoundsUntilPressedAgain()
+    public void PauseStopsTimePressesAndLoopingSoundsUntilPressedAgain()
     {
         Core core = Game.Play(1);
         Worm worm = core.enemiesManager.enemies.OfType<Worm>().Single();
@@ -310,7 +310,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job09_HardModeSpeaksAndStartsTheNextRoundAtDifficulty08()
+    public void HardModeSpeaksAndStartsTheNextRoundAtDifficulty08()
     {
         Core core = Game.Play();
         core.enemiesManager.Stop();
@@ -332,7 +332,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job10_TheScreenshotKeyFreezesTimeAndWritesTwoFilesARun()
+    public void TheScreenshotKeyFreezesTimeAndWritesTwoFilesARun()
     {
         Game.Boot();
         Game.Press("TakeScreenshot");
@@ -350,7 +350,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job11_SoundsVoicesRandomPicksMusicAndThePlaylistPlayByName()
+    public void SoundsVoicesRandomPicksMusicAndThePlaylistPlayByName()
     {
         Game.Boot();
         AudioManager audio = AudioManager.Instance;
@@ -391,7 +391,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job12_ScreenEffectsMoveWithTheFrames()
+    public void ScreenEffectsMoveWithTheFrames()
     {
         Game.Boot();
         AnimatedColorSwap colors = Object.FindObjectOfType<AnimatedColorSwap>();
@@ -429,7 +429,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job12_TitlesTouchControlsFpsSpritesExplosionsAndPopUpsFollowTheGame()
+    public void TitlesTouchControlsFpsSpritesExplosionsAndPopUpsFollowTheGame()
     {
         Core core = Game.Boot();
         Text title = Object.FindObjectOfType<ScreenButton>().titleText;
@@ -475,7 +475,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job13_MenuScreensSlideInAndBackWithTheCursorOnTheirFirstControl()
+    public void MenuScreensSlideInAndBackWithTheCursorOnTheirFirstControl()
     {
         Game.Boot();
         GameObject menu = new GameObject("Menu");
@@ -533,7 +533,7 @@ public class Jobs
     }
 
     [Fact]
-    public void Job13_ButtonHandlersCycleClearOpenLoadInvokePlayAndToggle()
+    public void ButtonHandlersCycleClearOpenLoadInvokePlayAndToggle()
     {
         Game.Boot();
         GameObject ui = new GameObject("Handlers");
