@@ -19,9 +19,9 @@ public class Archer : Enemy
     }
     public override void Moving()
     {
-        Vector3 oldPosition = transform.localPosition;
+        Vector3 position = transform.localPosition;
         // The curve value times 96 is rounded to a whole unit.
-        oldPosition.y = Mathf.Round(ConvertPosition(movement.Evaluate(movingPos)) * 96f);
-        transform.localPosition = oldPosition;
+        position.y = Mathf.Round(ConvertPosition(movement.Evaluate(movingPos)) * 96f);
+        transform.localPosition = position;
     }
 }
